@@ -1,0 +1,93 @@
+using System;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+
+namespace bratalin.quavirexAdmin
+{
+    public class ProductDetails : DataBase.PageBase
+    {
+        protected HtmlForm form1;
+        protected TextBox txtsou;
+        protected Button Btnsou;
+        protected LinkButton lbdel;
+        protected GridView GridView1;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["PID"] == null)
+            {
+                Response.Write("<script>window.open ('login.aspx','_top')</script");
+                Response.End();
+            }
+            if (!IsPostBack)
+            {
+                Gridbind();
+            }
+        }
+
+        private void Gridbind()
+        {
+            GridView1.DataSource = GridData("ProductDetails");
+            GridView1.DataKeyNames = new string[] { "id" };
+            GridView1.DataBind();
+        }
+
+        private void Seachbind()
+        {
+            GridView1.DataSource = SeachDataTabel("ProductDetails", "title like '%" + Fun.SafetyTest(txtsou.Text) + "%'");
+            GridView1.DataKeyNames = new string[] { "id" };
+            GridView1.DataBind();
+        }
+
+        protected void GridView1_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            GridView1.PageIndex = e.NewPageIndex;
+            if (txtsou.Text.Trim() == "")
+            {
+                Gridbind();
+            }
+            else
+            {
+                Seachbind();
+            }
+        }
+
+        protected void lbdel_Click(object sender, EventArgs e)
+        {
+            for (int i = 0; i < GridView1.Rows.Count; i++)
+            {
+                CheckBox checkBox = (CheckBox)GridView1.Rows[i].FindControl("CheckBox1");
+                if (checkBox.Checked)
+                {
+                    DataDel("ProductDetails", GridView1.DataKeys[i].Value.ToString(), "详细产品", null, GridView1.Rows[i].Cells[1].Text);
+                }
+            }
+            if (txtsou.Text.Trim() == "")
+            {
+                Gridbind();
+            }
+            else
+            {
+                Seachbind();
+            }
+        }
+
+        protected void Btnsou_Click(object sender, EventArgs e)
+        {
+            Seachbind();
+        }
+
+        protected void LinkButton2_Command(object sender, CommandEventArgs e)
+        {
+            SetTop("ProductDetails", e.CommandArgument.ToString());
+            if (txtsou.Text.Trim() == "")
+            {
+                Gridbind();
+            }
+            else
+            {
+                Seachbind();
+            }
+        }
+    }
+}
