@@ -1,0 +1,6 @@
+/// <summary>
+/// ListingPage's name for DatabaseHelper
+/// </summary>
+public class DataAccess : DatabaseHelper
+{
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+/// <summary>
+/// Starts the site as start.sh does (SQL Server stand-in, fastcgi-mono-server4, nginx), on free ports,
+/// from a copy of the site root with its own database, and stops it afterwards.
+/// </summary>
+public sealed class SiteFixture : IDisposable
+{
+    public readonly string Root;
+    public readonly string SiteRoot;
+    public readonly int Port;
+    readonly Process process;
+
+    public SiteFixture()
+    {
+        string top = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(top, "Backend.slnx"))) top = Path.GetDirectoryName(top);
+        Root = Path.Combine(Path.GetTempPath(), "bratalin-tests-" + Guid.NewGuid().ToString("N"));
+        SiteRoot = Path.Combine(Root, "site");
+        Copy(Path.Combine(top, "002_bratalin", "src"), SiteRoot);
+        int sqlPort = FreePort();
+        string config = Path.Combine(SiteRoot, "Web.config");
+        File.WriteAllText(config, File.ReadAllText(config).Replace("127.0.0.1,1433", "127.0.0.1," + sqlPort));
+        Port = FreePort();
+        var start = new ProcessStartInfo("bash", "\"" + Path.Combine(top, "start.sh") + "\"") { UseShellExecute = false };
+        start.EnvironmentVariables["PORT"] = Port.ToString();
+        start.EnvironmentVariables["FCGI_PORT"] = FreePort().ToString();
+        start.EnvironmentVariables["SQL_PORT"] = sqlPort.ToString();
+        start.EnvironmentVariables["SITE_ROOT"] = SiteRoot;
+        start.EnvironmentVariables["DATA_DIR"] = Path.Combine(Root, "data");
+        process = Process.Start(start);
+        var client = new Client(this);
+        for (int i = 0; ; i++)
+        {
+            try
+            {
+                if (client.Get("/quavirexAdmin/login.aspx").Contains("textPID")) break;
+            }
+            catch (Exception) when (i < 120) { }
+            if (i >= 120) throw new TimeoutException("the site did not start");
+            Thread.Sleep(1000);
+        }
+    }
+
+    static int FreePort()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    static void Copy(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (var file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+        foreach (var dir in Directory.GetDirectories(from)) Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+    }
+
+    public void Dispose()
+    {
+        Process.Start("kill", "-TERM " + process.Id).WaitForExit();
+        process.WaitForExit(20000);
+        try { Directory.Delete(Root, true); } catch (IOException) { }
+    }
+}
+
+[CollectionDefinition("site")]
+public class SiteCollection : ICollectionFixture<SiteFixture> { }
+
+/// <summary>
+/// A browser session: cookies, and Web Forms postbacks that send the page's hidden fields back.
+/// </summary>
+public sealed class Client
+{
+    readonly HttpClient http;
+    readonly string baseUrl;
+    public string Html = "";
+
+    public Client(SiteFixture site)
+    {
+        baseUrl = "http://127.0.0.1:" + site.Port;
+        http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
+    }
+
+    public string Get(string path)
+    {
+        return Html = http.GetAsync(baseUrl + path).Result.Content.ReadAsStringAsync().Result;
+    }
+
+    /// <summary>Posts the page last fetched back to path, with its hidden fields and the given ones.</summary>
+    public string Post(string path, params string[] fields)
+    {
+        var data = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+            .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+        for (int i = 0; i + 1 < fields.Length; i += 2) data[fields[i]] = fields[i + 1];
+        var response = http.PostAsync(baseUrl + path, new FormUrlEncodedContent(data)).Result;
+        return Html = response.Content.ReadAsStringAsync().Result;
+    }
+
+    public string LogIn(string name, string password)
+    {
+        Get("/quavirexAdmin/login.aspx");
+        return Post("/quavirexAdmin/login.aspx", "textPID", name, "txtpwd", password, "Button1", "登录");
+    }
+}
