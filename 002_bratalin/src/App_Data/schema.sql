@@ -1,0 +1,108 @@
+-- The site's database (T-SQL), applied when the database is new.
+create table adminin (
+  id int identity(1,1) primary key,
+  name nvarchar(50) not null,
+  pwd nvarchar(50) not null,
+  typ nvarchar(20) not null default '普通管理员',
+  Addtime datetime default getdate(),
+  del bit not null default 0
+);
+create table CategoryProducts (
+  id int identity(1,1) primary key,
+  title nvarchar(200),
+  name nvarchar(50),
+  Introduction ntext,
+  sort int default 0,
+  keyword nvarchar(200),
+  Descrip nvarchar(500),
+  Modif nvarchar(50),
+  M_time datetime,
+  Addtime datetime default getdate(),
+  del bit not null default 0
+);
+create table ProductDetails (
+  id int identity(1,1) primary key,
+  c_id int,
+  title nvarchar(200),
+  imgurl nvarchar(200),
+  bus_name nvarchar(100),
+  rp nvarchar(50),
+  price nvarchar(50),
+  links nvarchar(500),
+  content ntext,
+  Publisher nvarchar(50),
+  sort int default 0,
+  Sales int default 0,
+  T bit not null default 0,
+  type nvarchar(50) default '',
+  date datetime default getdate(),
+  showk bit not null default 1,
+  times int default 0,
+  Modif nvarchar(50),
+  M_time datetime,
+  Addtime datetime default getdate(),
+  del bit not null default 0
+);
+create table News (
+  id int identity(1,1) primary key,
+  c_id int,
+  title nvarchar(200),
+  keyword nvarchar(200),
+  Content ntext,
+  Publisher nvarchar(50),
+  type nvarchar(50),
+  Addtime datetime default getdate(),
+  del bit not null default 0
+);
+create table Advertis (
+  id int identity(1,1) primary key,
+  c_id int,
+  type nvarchar(50),
+  title nvarchar(200),
+  imgurl nvarchar(200),
+  links nvarchar(500),
+  Modif nvarchar(50),
+  M_time datetime,
+  Addtime datetime default getdate(),
+  del bit not null default 0
+);
+create table Links (
+  id int identity(1,1) primary key,
+  title nvarchar(200),
+  imgurl nvarchar(200),
+  link nvarchar(500),
+  showk bit not null default 1,
+  typ nvarchar(50) default '友情链接',
+  Addtime datetime default getdate(),
+  del bit not null default 0
+);
+create table Share (
+  id int identity(1,1) primary key,
+  title nvarchar(200),
+  typ nvarchar(50),
+  content ntext,
+  ShIp nvarchar(50),
+  Addtime datetime default getdate(),
+  del bit not null default 0
+);
+create table imgManagement (
+  id int identity(1,1) primary key,
+  title nvarchar(200),
+  imgurl nvarchar(200),
+  alt nvarchar(200),
+  Addtime datetime default getdate(),
+  del bit not null default 0
+);
+create table RecycleBin (
+  id int identity(1,1) primary key,
+  title nvarchar(200),
+  type nvarchar(50),
+  tabl nvarchar(50),
+  D_id int,
+  imgurl nvarchar(200),
+  Removed nvarchar(50),
+  Addtime datetime default getdate(),
+  del bit not null default 0
+);
+-- the first system administrator: admin / admin (pwd is Funtion.GetAspMd5("admin", 16))
+insert into adminin(name, pwd, typ) values('admin', '7a57a5a743894a0e', '系统管理员');
