@@ -167,7 +167,7 @@ sealed class TdsSession
                 var result = results[i];
                 if (result.Columns != null) reply.Result(result);
                 ushort more = (ushort)(i < results.Count - 1 || inProc ? 0x01 : 0);
-                reply.Done((ushort)(0x10 | more), result.Columns != null ? result.Rows.Count : result.RecordsAffected, doneToken);
+                reply.Done((ushort)(0x10 | more), result.Columns != null ? result.Rows.Count : result.RecordsAffected, doneToken, result.Columns != null);
             }
             if (results.Count == 0) reply.Done((ushort)(inProc ? 0x01 : 0), 0, doneToken);
             if (results.Database != null) reply.EnvChange(1, results.Database, database);
@@ -269,11 +269,12 @@ sealed class TokenWriter
         Byte(0);
     }
 
-    public void Done(ushort status, long count, byte token)
+    // curCmd 0xC1 marks a select, whose count SqlClient does not take as rows affected
+    public void Done(ushort status, long count, byte token, bool select = false)
     {
         Byte(token);
         UShort(status);
-        UShort(0xC1);
+        UShort((ushort)(select ? 0xC1 : 0));
         Long(count);
     }
 
