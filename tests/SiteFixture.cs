@@ -19,6 +19,7 @@ public sealed class SiteFixture : IDisposable
     public readonly string Root;
     public readonly string SiteRoot;
     public readonly int Port;
+    readonly int sqlPort;
     readonly Process process;
 
     public SiteFixture()
@@ -28,7 +29,7 @@ public sealed class SiteFixture : IDisposable
         Root = Path.Combine(Path.GetTempPath(), "bratalin-tests-" + Guid.NewGuid().ToString("N"));
         SiteRoot = Path.Combine(Root, "site");
         Copy(Path.Combine(top, "002_bratalin", "src"), SiteRoot);
-        int sqlPort = FreePort();
+        sqlPort = FreePort();
         string config = Path.Combine(SiteRoot, "Web.config");
         File.WriteAllText(config, File.ReadAllText(config).Replace("127.0.0.1,1433", "127.0.0.1," + sqlPort));
         Port = FreePort();
@@ -49,6 +50,16 @@ public sealed class SiteFixture : IDisposable
             catch (Exception) when (i < 120) { }
             if (i >= 120) throw new TimeoutException("the site did not start");
             Thread.Sleep(1000);
+        }
+    }
+
+    /// <summary>Runs a query on the site's database (to see what a page wrote) and returns its first value.</summary>
+    public object Scalar(string sql)
+    {
+        using (var connection = new System.Data.SqlClient.SqlConnection("Data Source=127.0.0.1," + sqlPort + ";Initial Catalog=bratalin;User ID=sa;Password=sa;Pooling=false"))
+        {
+            connection.Open();
+            return new System.Data.SqlClient.SqlCommand(sql, connection).ExecuteScalar();
         }
     }
 
@@ -99,14 +110,40 @@ public sealed class Client
         return Html = http.GetAsync(baseUrl + path).Result.Content.ReadAsStringAsync().Result;
     }
 
-    /// <summary>Posts the page last fetched back to path, with its hidden fields and the given ones.</summary>
+    /// <summary>
+    /// Posts the page last fetched back to path, with its hidden fields and the given ones; a field is named
+    /// by its control id (the end of its form name) or by its whole name.
+    /// </summary>
     public string Post(string path, params string[] fields)
     {
         var data = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
             .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
-        for (int i = 0; i + 1 < fields.Length; i += 2) data[fields[i]] = fields[i + 1];
+        for (int i = 0; i + 1 < fields.Length; i += 2) data[Name(fields[i])] = fields[i + 1];
         var response = http.PostAsync(baseUrl + path, new FormUrlEncodedContent(data)).Result;
         return Html = response.Content.ReadAsStringAsync().Result;
+    }
+
+    /// <summary>Clicks a link button or pager link (a __doPostBack link) of the page last fetched.</summary>
+    public string Click(string path, string id, string argument = "", params string[] fields)
+    {
+        return Post(path, new[] { "__EVENTTARGET", Name(id), "__EVENTARGUMENT", argument }.Concat(fields).ToArray());
+    }
+
+    /// <summary>The form name of control id in the grid row that shows text.</summary>
+    public string NameInRow(string id, string text)
+    {
+        int row = Html.LastIndexOf("<tr", Html.IndexOf(text, StringComparison.Ordinal), StringComparison.Ordinal);
+        return Regex.Match(Html.Substring(row), string.Format(NamePattern, id)).Groups[1].Value;
+    }
+
+    // a control's form name, in a name attribute or a __doPostBack call
+    const string NamePattern = @"(?:name=""|__doPostBack\((?:&#39;|'))([^""&']*\${0})[""&']";
+
+    string Name(string id)
+    {
+        if (id.StartsWith("__") || id.Contains("$")) return id;
+        var m = Regex.Match(Html, string.Format(NamePattern, id));
+        return m.Success ? m.Groups[1].Value : id;
     }
 
     public string LogIn(string name, string password)

@@ -36,7 +36,7 @@
                             <ItemStyle Width="200px" />
                             <HeaderStyle Width="200px" />
                         </asp:BoundField>
-                        <asp:BoundField DataField="txt" HeaderText="描述">
+                        <asp:BoundField DataField="Descrip" HeaderText="描述">
                         <ItemStyle Width="350px" />
                             <HeaderStyle Width="350px" />
                         </asp:BoundField>                   

@@ -35,7 +35,7 @@
                             <ItemStyle Width="200px" />
                             <HeaderStyle Width="200px" />
                         </asp:BoundField>
-                        <asp:BoundField DataField="links" HeaderText="链接" >
+                        <asp:BoundField DataField="link" HeaderText="链接" >
                             <ItemStyle Width="200px" />
                             <HeaderStyle Width="200px" />
                         </asp:BoundField>

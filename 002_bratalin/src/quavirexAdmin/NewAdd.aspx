@@ -36,8 +36,8 @@
                 <td align="right">资讯类型：</td>
                 <td colspan="2"><asp:DropDownList ID="DropDownList2" runat="server" 
                         CssClass="activeitem" Width="107px">
-                    <asp:ListItem>本站原创</asp:ListItem>
-                    <asp:ListItem>转载资讯</asp:ListItem>
+                    <asp:ListItem>分类文章</asp:ListItem>
+                    <asp:ListItem>其他文章</asp:ListItem>
                   </asp:DropDownList></td>
                 <td>&nbsp;</td>
               </tr>
