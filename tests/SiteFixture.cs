@@ -136,6 +136,18 @@ public sealed class Client
         return Regex.Match(Html.Substring(row), string.Format(NamePattern, id)).Groups[1].Value;
     }
 
+    /// <summary>
+    /// Clicks link button id in the grid row that shows text, as a browser does: a postback to path, or to
+    /// the link's own address (PostBackUrl) in the same folder.
+    /// </summary>
+    public string ClickInRow(string path, string id, string text)
+    {
+        int row = Html.LastIndexOf("<tr", Html.IndexOf(text, StringComparison.Ordinal), StringComparison.Ordinal);
+        var m = Regex.Match(Html.Substring(row), @"(?:__doPostBack|WebForm_DoPostback)\((?:&#39;|&quot;|')([^&']*\$" + id + @")(?:&#39;|&quot;|'),(?:&#39;|&quot;|')[^&']*(?:&#39;|&quot;|')(?:,&quot;([^&]*)&quot;)?");
+        string target = m.Groups[2].Success ? path.Substring(0, path.LastIndexOf('/') + 1) + m.Groups[2].Value : path;
+        return Post(target, "__EVENTTARGET", m.Groups[1].Value);
+    }
+
     // a control's form name, in a name attribute or a __doPostBack call
     const string NamePattern = @"(?:name=""|__doPostBack\((?:&#39;|'))([^""&']*\${0})[""&']";
 
