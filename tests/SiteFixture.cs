@@ -123,6 +123,24 @@ public sealed class Client
         return Html = response.Content.ReadAsStringAsync().Result;
     }
 
+    /// <summary>Posts the page last fetched back to path as a multipart form with a file in field fileId.</summary>
+    public string Upload(string path, string fileId, string fileName, byte[] content, params string[] fields)
+    {
+        var form = new MultipartFormDataContent();
+        foreach (Match m in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+        {
+            form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
+        }
+        for (int i = 0; i + 1 < fields.Length; i += 2) form.Add(new StringContent(fields[i + 1]), Name(fields[i]));
+        if (fileName != "") form.Add(new ByteArrayContent(content), Name(fileId), fileName);
+        return Html = http.PostAsync(baseUrl + path, form).Result.Content.ReadAsStringAsync().Result;
+    }
+
+    public byte[] GetBytes(string path)
+    {
+        return http.GetAsync(baseUrl + path).Result.Content.ReadAsByteArrayAsync().Result;
+    }
+
     /// <summary>Clicks a link button or pager link (a __doPostBack link) of the page last fetched.</summary>
     public string Click(string path, string id, string argument = "", params string[] fields)
     {
