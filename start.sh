@@ -1,18 +1,20 @@
 #!/usr/bin/env bash
-# Starts the site on 127.0.0.1: the SQL Server stand-in, fastcgi-mono-server4 and nginx in front of it.
+# Starts the site on 127.0.0.1: the SQL Server and Taobao stand-ins, fastcgi-mono-server4 and nginx in front of it.
 # Builds first when the site's bin/ is missing. Settings (environment): PORT (8080), FCGI_PORT (9000),
-# SQL_PORT (1433), SITE_ROOT (002_bratalin/src), DATA_DIR (.data). Stops all of them on Ctrl-C / TERM.
+# SQL_PORT (1433), TAOBAO_PORT (8091), SITE_ROOT (002_bratalin/src), DATA_DIR (.data). Stops all of them on Ctrl-C / TERM.
 set -euo pipefail
 top=$(cd "$(dirname "$0")" && pwd)
 PORT=${PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-9000}
 SQL_PORT=${SQL_PORT:-1433}
+TAOBAO_PORT=${TAOBAO_PORT:-8091}
 SITE_ROOT=$(cd "${SITE_ROOT:-$top/002_bratalin/src}" && pwd)
 DATA_DIR=${DATA_DIR:-$top/.data}
 mkdir -p "$DATA_DIR"
 DATA_DIR=$(cd "$DATA_DIR" && pwd)
 
-if [ ! -f "$top/002_bratalin/src/bin/bratalin.dll" ] || [ ! -f "$top/stubs/SqlServer/bin/SqlServer.dll" ]; then
+if [ ! -f "$top/002_bratalin/src/bin/bratalin.dll" ] || [ ! -f "$top/stubs/SqlServer/bin/SqlServer.dll" ] \
+   || [ ! -f "$top/stubs/Taobao/bin/Taobao.dll" ]; then
   dotnet build "$top/Backend.slnx" -nologo -v q
 fi
 
@@ -22,6 +24,9 @@ trap stop EXIT
 trap 'exit 0' INT TERM
 
 dotnet "$top/stubs/SqlServer/bin/SqlServer.dll" --port "$SQL_PORT" --data "$DATA_DIR" --schema "$top/002_bratalin/src/App_Data/schema.sql" &
+pids+=($!)
+
+dotnet "$top/stubs/Taobao/bin/Taobao.dll" --port "$TAOBAO_PORT" &
 pids+=($!)
 
 MONO_IOMAP=all fastcgi-mono-server4 /applications=/:"$SITE_ROOT" /socket=tcp:127.0.0.1:"$FCGI_PORT" /printlog=false &

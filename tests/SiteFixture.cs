@@ -31,12 +31,14 @@ public sealed class SiteFixture : IDisposable
         Copy(Path.Combine(top, "002_bratalin", "src"), SiteRoot);
         sqlPort = FreePort();
         string config = Path.Combine(SiteRoot, "Web.config");
-        File.WriteAllText(config, File.ReadAllText(config).Replace("127.0.0.1,1433", "127.0.0.1," + sqlPort));
+        int taobaoPort = FreePort();
+        File.WriteAllText(config, File.ReadAllText(config).Replace("127.0.0.1,1433", "127.0.0.1," + sqlPort).Replace("127.0.0.1:8091", "127.0.0.1:" + taobaoPort));
         Port = FreePort();
         var start = new ProcessStartInfo("bash", "\"" + Path.Combine(top, "start.sh") + "\"") { UseShellExecute = false };
         start.EnvironmentVariables["PORT"] = Port.ToString();
         start.EnvironmentVariables["FCGI_PORT"] = FreePort().ToString();
         start.EnvironmentVariables["SQL_PORT"] = sqlPort.ToString();
+        start.EnvironmentVariables["TAOBAO_PORT"] = taobaoPort.ToString();
         start.EnvironmentVariables["SITE_ROOT"] = SiteRoot;
         start.EnvironmentVariables["DATA_DIR"] = Path.Combine(Root, "data");
         process = Process.Start(start);

@@ -498,12 +498,12 @@ namespace DataBase
                 Str.Append(Tem.Temp_Goods);
                 Str.Replace("Gods.Imgurl", nlist[i]["pic_url"].InnerXml);
                 Str.Replace("Gods.Title", Fun.substr(Fun.removespan(nlist[i]["title"].InnerXml), 25));
-                Str.Replace("Gods.Links", Fun.EncryptDES(nlist[i]["click_url"].InnerXml, "ssssssss"));
+                Str.Replace("Gods.Links", Fun.EncryptDES(nlist[i]["click_url"].InnerText, "ssssssss"));
                 Str.Replace("Gods.BusNames", Fun.substr(nlist[i]["nick"].InnerXml, 6));
                 Str.Replace("Gods.RP", Fun.GetRP(nlist[i]["seller_credit_score"].InnerXml));
                 Str.Replace("Gods.Price", nlist[i]["price"].InnerXml);
                 Str.Replace("Gods.Sales", nlist[i]["volume"].InnerXml);
-                Str.Replace("Gods.BusLink", Fun.EncryptDES(nlist[i]["shop_click_url"].InnerXml, "ssssssss"));
+                Str.Replace("Gods.BusLink", Fun.EncryptDES(nlist[i]["shop_click_url"].InnerText, "ssssssss"));
             }
             return Str.ToString();
         }

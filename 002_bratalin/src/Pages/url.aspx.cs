@@ -8,7 +8,7 @@ namespace bratalin.Pages
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Urls = Fun.DecryptDES(Request.QueryString["url"].Replace(" ", "+"), "KEY_HERE");
+            Urls = Fun.DecryptDES(Request.QueryString["url"].Replace(" ", "+"), "ssssssss");
         }
     }
 }

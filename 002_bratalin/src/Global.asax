@@ -1,0 +1,1 @@
+<%@ Application Language="C#" Inherits="bratalin.Global" CodeBehind="Global.asax.cs" %>
