@@ -52,6 +52,7 @@ create table News (
   Publisher nvarchar(50),
   type nvarchar(50),
   Addtime datetime default getdate(),
+  outtime datetime default getdate(),
   del bit not null default 0
 );
 create table Advertis (
@@ -73,6 +74,8 @@ create table Links (
   link nvarchar(500),
   showk bit not null default 1,
   typ nvarchar(50) default '友情链接',
+  linkname nvarchar(200),
+  type nvarchar(50),
   Addtime datetime default getdate(),
   del bit not null default 0
 );
@@ -104,5 +107,18 @@ create table RecycleBin (
   Addtime datetime default getdate(),
   del bit not null default 0
 );
+-- tables of the library parts (004_SiteListing)
+-- wjt: its first column says whether pages use static-looking addresses (not 0)
+create table wjt (wjt int not null default 0);
+insert into wjt(wjt) values(0);
+create table VoidManagement (id int identity(1,1) primary key, title nvarchar(200), imgurl nvarchar(200), type nvarchar(50), contents ntext);
+create table showitems (id int identity(1,1) primary key, title nvarchar(200), imgurl nvarchar(200), contents ntext);
+create table Careers (id int identity(1,1) primary key, title nvarchar(200), type nvarchar(50), coun int default 1, gzd nvarchar(100), outtime datetime default getdate());
+create table Derivatives (id int identity(1,1) primary key, itemid int, title nvarchar(200), imgurl nvarchar(200), detailed ntext, fshow bit not null default 0, circulation bit not null default 0);
+create table ItemList (id int identity(1,1) primary key, itemid int, title nvarchar(200), imgurl nvarchar(200));
+create table BrandManagement (id int identity(1,1) primary key, title nvarchar(200), imgurl nvarchar(200), contents ntext);
+create table About (id int identity(1,1) primary key, type nvarchar(50), contents ntext);
+create table keyword (id int identity(1,1) primary key, webpage nvarchar(100), title nvarchar(200), keywords nvarchar(500), description nvarchar(500));
+create table userlist (id int identity(1,1) primary key, member_id nvarchar(20));
 -- the first system administrator: admin / admin (pwd is Funtion.GetAspMd5("admin", 16))
 insert into adminin(name, pwd, typ) values('admin', '7a57a5a743894a0e', '系统管理员');
