@@ -9,7 +9,7 @@ sealed class TdsSession
 {
     const byte PreLogin = 0x12, Login7 = 0x10, SqlBatch = 0x01, Rpc = 0x03, Attention = 0x06, Reply = 0x04;
     // Chinese_PRC_CI_AS: LCID 0x0804, code page 936
-    static readonly byte[] Collation = { 0x04, 0x08, 0xD0, 0x00, 0x00 };
+    internal static readonly byte[] Collation = { 0x04, 0x08, 0xD0, 0x00, 0x00 };
     static readonly Encoding Gbk;
 
     static TdsSession()
@@ -309,7 +309,7 @@ sealed class TokenWriter
                 case ColumnType.Bit: Byte(0x68); Byte(1); break;
                 case ColumnType.Float: Byte(0x6D); Byte(8); break;
                 case ColumnType.DateTime: Byte(0x6F); Byte(8); break;
-                default: Byte(0xE7); UShort(0xFFFF); Bytes(new byte[] { 0x04, 0x08, 0xD0, 0x00, 0x00 }); break;
+                default: Byte(0xE7); UShort(0xFFFF); Bytes(TdsSession.Collation); break;
             }
             BVarChar(c.Name);
         }
