@@ -139,4 +139,15 @@ public class PublicTests
         Assert.Contains("其他1", list);
         Assert.DoesNotContain("其他2<", list);
     }
+
+    [Fact]
+    public void PublicPagesDoNotWriteTheSettings()
+    {
+        string settings = System.IO.Path.Combine(site.SiteRoot, "Settings.config");
+        System.DateTime written = System.IO.File.GetLastWriteTimeUtc(settings);
+        var client = new Client(site);
+        client.Get("/");
+        client.Get("/AllNew/Default.html");
+        Assert.Equal(written, System.IO.File.GetLastWriteTimeUtc(settings));
+    }
 }

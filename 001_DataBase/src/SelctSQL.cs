@@ -326,7 +326,6 @@ namespace DataBase
             start_price = xml.SelectSingleNode("/setting/start_price").InnerText.ToString();//价格上线
             start_credit = xml.SelectSingleNode("/setting/start_credit").InnerText.ToString();//淘宝卖家等级下线
             tao_sort = xml.SelectSingleNode("/setting/sort").InnerText.ToString();//默认搜索排序方式
-            xml.Save(Path);
         }
 
 
