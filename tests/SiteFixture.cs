@@ -100,6 +100,8 @@ public sealed class Client
     readonly HttpClient http;
     readonly string baseUrl;
     public string Html = "";
+    /// <summary>The encoding pages are read in; by default, the one their response names (or UTF-8).</summary>
+    public System.Text.Encoding Encoding;
 
     public Client(SiteFixture site)
     {
@@ -109,7 +111,7 @@ public sealed class Client
 
     public string Get(string path)
     {
-        return Html = http.GetAsync(baseUrl + path).Result.Content.ReadAsStringAsync().Result;
+        return Html = Text(http.GetAsync(baseUrl + path).Result);
     }
 
     /// <summary>
@@ -121,8 +123,7 @@ public sealed class Client
         var data = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
             .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
         for (int i = 0; i + 1 < fields.Length; i += 2) data[Name(fields[i])] = fields[i + 1];
-        var response = http.PostAsync(baseUrl + path, new FormUrlEncodedContent(data)).Result;
-        return Html = response.Content.ReadAsStringAsync().Result;
+        return Html = Text(http.PostAsync(baseUrl + path, new FormUrlEncodedContent(data)).Result);
     }
 
     /// <summary>Posts the page last fetched back to path as a multipart form with a file in field fileId.</summary>
@@ -136,6 +137,11 @@ public sealed class Client
         for (int i = 0; i + 1 < fields.Length; i += 2) form.Add(new StringContent(fields[i + 1]), Name(fields[i]));
         if (fileName != "") form.Add(new ByteArrayContent(content), Name(fileId), fileName);
         return Html = http.PostAsync(baseUrl + path, form).Result.Content.ReadAsStringAsync().Result;
+    }
+
+    string Text(HttpResponseMessage response)
+    {
+        return Encoding == null ? response.Content.ReadAsStringAsync().Result : Encoding.GetString(response.Content.ReadAsByteArrayAsync().Result);
     }
 
     public byte[] GetBytes(string path)

@@ -462,6 +462,8 @@ public class DatabaseHelper
 			}
 			//返回读取的数据 
 			str = Builder.ToString();
+			reader.Close();
+			Tmp.Close();
 		}
 		catch (Exception ex)
 		{

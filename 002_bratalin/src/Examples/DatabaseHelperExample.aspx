@@ -1,8 +1,8 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="bratalin.Examples.DatabaseHelperExample" CodeBehind="DatabaseHelperExample.aspx.cs" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="bratalin.Examples.DatabaseHelperExample" CodeBehind="DatabaseHelperExample.aspx.cs" ResponseEncoding="gb2312" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">
-    <meta charset="utf-8" />
+    <meta charset="gb2312" />
 </head>
 <body>
     <form id="form1" runat="server">
