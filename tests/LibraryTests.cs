@@ -7,7 +7,7 @@ using Xunit;
 public class LibraryTests
 {
     readonly SiteFixture site;
-    const string Listing = "/Examples/ListingExample.aspx";
+    const string Listing = "/ListingExample.aspx";
 
     public LibraryTests(SiteFixture site)
     {
@@ -23,29 +23,39 @@ public class LibraryTests
     [Fact]
     public void ListingPageRendersNewsListsPagingAndNeighbours()
     {
-        int first = News("库一", "库新闻", "2024-01-01");
-        int second = News("库二", "库新闻", "2024-01-02");
-        int third = News("库三", "库新闻", "2024-01-03");
+        News("库外", "其他新闻", "2024-01-09");
+        int first = News("库一", "公司新闻", "2024-01-01");
+        int second = News("库二", "公司新闻", "2024-01-02");
+        int third = News("库三", "公司新闻", "2024-01-03");
+        News("库四", "公司新闻", "2024-01-04");
+        int fifth = News("库五", "公司新闻", "2024-01-05");
         var client = new Client(site);
-        string page = client.Get(Listing + "?part=news&type=" + Uri.EscapeDataString("库新闻") + "&id=" + second);
+        string page = client.Get(Listing + "?part=news&id=" + second);
         Assert.Contains("<li><a href='ListingExample.aspx?id=" + third + "'>库三</a><span class='time'>[" + new DateTime(2024, 1, 3).ToLongDateString() + "]</span></li>", page);
         Assert.True(page.IndexOf(">库三<") < page.IndexOf(">库一<"));
-        Assert.Contains("[2024/01/03]", page);
-        Assert.Contains("<a href='../Examples/ListingExample.aspx?page=2'>2</a>", page);
-        Assert.Contains("上一条：<a href='/Examples/ListingExample.aspx?id=" + third + "'>库三</a>", page);
-        Assert.Contains("下一条：<a href='/Examples/ListingExample.aspx?id=" + first + "'>库一</a>", page);
+        Assert.DoesNotContain("库外", page);
+        Assert.Contains("target='news'>库五</a><span class='time'>[2024/01/05]", page);
+        Assert.Contains("上一条：<a href='/ListingExample.aspx?id=" + third + "'>库三</a>", page);
+        Assert.Contains("下一条：<a href='/ListingExample.aspx?id=" + first + "'>库一</a>", page);
         Assert.Contains("<h1 id=\"ShowDetails\">库二</h1>", page);
-        string second2 = client.Get(Listing + "?part=news&page=2&type=" + Uri.EscapeDataString("库新闻") + "&id=" + second);
-        Assert.Contains("target='news'>库一</a>", second2);
-        Assert.DoesNotContain("target='news'>库三</a>", second2);
+        // following the pager's own links, as a browser resolves them from the page's address
+        var root = new Uri("http://127.0.0.1" + Listing);
+        foreach (var expected in new[] { new[] { "2", "库三", "库五" }, new[] { "3", "库一", "库三" } })
+        {
+            string link = System.Text.RegularExpressions.Regex.Match(page, "<a href='([^']+)'>" + expected[0] + "</a>").Groups[1].Value;
+            page = client.Get(new Uri(root, link).PathAndQuery);
+            Assert.Contains("<span class='s'>" + expected[0] + "<", page);
+            Assert.Contains("target='news'>" + expected[1] + "</a>", page);
+            Assert.DoesNotContain("target='news'>" + expected[2] + "</a>", page);
+        }
 
         site.Scalar("update wjt set wjt=1");
         try
         {
-            page = client.Get(Listing + "?part=news&type=" + Uri.EscapeDataString("库新闻") + "&id=" + second);
-            Assert.Contains("<a href='ListingExample" + third + ".aspx' target='news'>库三</a>", page);
-            Assert.Contains("<a href='../Examples/ListingExample2.aspx'>2</a>", page);
-            Assert.Contains("上一条：<a href='/Examples/ListingExample" + third + ".aspx'>库三</a>", page);
+            page = client.Get(Listing + "?part=news&id=" + second);
+            Assert.Contains("<a href='ListingExample" + fifth + ".aspx' target='news'>库五</a>", page);
+            Assert.Contains("<a href='/ListingExample2.aspx'>2</a>", page);
+            Assert.Contains("上一条：<a href='/ListingExample" + third + ".aspx'>库三</a>", page);
         }
         finally
         {
@@ -68,7 +78,11 @@ public class LibraryTests
         site.Scalar("insert into VoidManagement(title,imgurl,type,contents) values('视频甲','/v.flv','flv','看视频')");
         site.Scalar("insert into Links(title,link,imgurl,linkname,type) values('伙伴','http://partner.example/','/upload/p.png','伙伴名','合作伙伴')");
 
-        string page = new Client(site).Get(Listing + "?id=" + career + "&url=upload");
+        byte[] gif = System.IO.File.ReadAllBytes(System.IO.Path.Combine(site.SiteRoot, "images", "pic", "guang.gif"));
+        System.IO.File.WriteAllBytes(System.IO.Path.Combine(site.SiteRoot, "upload", "listing.gif"), gif);
+
+        var client = new Client(site);
+        string page = client.Get(Listing + "?id=" + career + "&url=upload");
         Assert.Contains("<a class='title' href='ListingExample.aspx?id=" + item + "'>项目甲</a>项目介绍", page);
         Assert.Contains("EnterpriseProject.aspx?id=" + item + "'>项目甲</a>", page);
         Assert.Contains("<img src='/upload/i1.jpg' border='0'title='清单甲'/>", page);
@@ -85,23 +99,31 @@ public class LibraryTests
         Assert.Contains("rel='flv' target='_blank'>看视频</a>", page);
         Assert.Contains("<p id=\"pageshow\">工程师</p>", page);
         Assert.Contains("<p id=\"GetClientIP\">127.0.0.1</p>", page);
-        Assert.Contains(".gitkeep<a href='javascript:void(0)'", page);
+        // the file browser's thumbnails and delete paths name the real files
+        string thumbnail = System.Text.RegularExpressions.Regex.Match(page, "<img src='([^']*listing.gif)' width='100'").Groups[1].Value;
+        Assert.Equal(gif, client.GetBytes(new Uri(new Uri("http://127.0.0.1" + Listing), thumbnail).PathAndQuery));
+        Assert.Contains(".gitkeep<a href='javascript:void(0)'   onclick=\"del('" + System.IO.Path.Combine(site.SiteRoot, "upload", ".gitkeep") + "')\">", page);
     }
 
     [Fact]
     public void DatabaseHelperFillsTheHeadGivesMemberNumbersAndWordDownloads()
     {
-        site.Scalar("insert into keyword(webpage,title,keywords,description) values('example','示例标题','k1,k2','示例描述')");
-        var client = new Client(site);
+        site.Scalar("insert into keyword(webpage,title,keywords,description) values('example','示例标题','关键一,关键二','示例描述')");
+        var client = new Client(site) { Encoding = Encoding.GetEncoding("GB2312") };
         string page = client.Get("/Examples/DatabaseHelperExample.aspx");
-        Assert.Contains("<meta name=\"keywords\" content=\"k1,k2\"", page);
+        Assert.Contains("<meta name=\"keywords\" content=\"关键一,关键二\"", page);
         Assert.Contains("<meta name=\"Description\" content=\"示例描述\"", page);
         Assert.Contains("示例标题", page.Substring(page.IndexOf("<title>")));
         Assert.Matches("<p id=\"member\">" + DateTime.Now.ToString("yyMMdd") + "\\d{3}</p>", page);
 
-        page = client.Post("/Examples/DatabaseHelperExample.aspx", "Word", "Word");
-        Assert.Contains("content=\"k1,k2\"", page);
-        Assert.Contains("id=\"member\"", page);
+        // each download reads the page anew, in the page's GB2312
+        for (int i = 0; i < 3; i++)
+        {
+            client.Get("/Examples/DatabaseHelperExample.aspx");
+            client.Post("/Examples/DatabaseHelperExample.aspx", "Word", "Word");
+            Assert.Contains("content=\"关键一,关键二\"", client.Html);
+            Assert.Contains("id=\"member\"", client.Html);
+        }
     }
 
     [Fact]

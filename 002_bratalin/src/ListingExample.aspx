@@ -7,11 +7,13 @@
 </head>
 <body>
     <asp:PlaceHolder ID="News" runat="server">
-        <ul id="BuildNewsByType"><%=BuildNewsByType(Request.QueryString["type"], "ListingExample.aspx", 5, 20)%></ul>
-        <ul id="shownew"><%=shownew(Request.QueryString["type"], "ListingExample.aspx", 5, 20)%></ul>
-        <div id="netpaged"><%=netpaged(2, Request.QueryString["type"], "ListingExample.aspx")%></div>
-        <ul id="newpageshow"><%=newpageshow(Request.QueryString["id"], Request.QueryString["type"], 20)%></ul>
-        <h1 id="ShowDetails"><%=ShowDetails("title")%></h1>
+        <ul id="BuildNewsByType"><%=BuildNewsByType(NewsType, "ListingExample.aspx", 5, 20)%></ul>
+        <ul id="shownew"><%=shownew(NewsType, "ListingExample.aspx", 5, 20)%></ul>
+        <div id="netpaged"><%=netpaged(2, NewsType, "ListingExample.aspx")%></div>
+        <asp:PlaceHolder ID="Article" runat="server">
+            <ul id="newpageshow"><%=newpageshow(Request.QueryString["id"], NewsType, 20)%></ul>
+            <h1 id="ShowDetails"><%=ShowDetails("title")%></h1>
+        </asp:PlaceHolder>
     </asp:PlaceHolder>
     <asp:PlaceHolder ID="Showcase" runat="server">
         <ul id="indexshow"><%=indexshow("ListingExample.aspx", 10)%></ul>
