@@ -8,6 +8,8 @@ public class LibraryTests
 {
     readonly SiteFixture site;
     const string Listing = "/ListingExample.aspx";
+    // the example's address, to resolve its relative links from as a browser does
+    static readonly Uri ListingAddress = new Uri("http://127.0.0.1" + Listing);
 
     public LibraryTests(SiteFixture site)
     {
@@ -39,11 +41,10 @@ public class LibraryTests
         Assert.Contains("下一条：<a href='/ListingExample.aspx?id=" + first + "'>库一</a>", page);
         Assert.Contains("<h1 id=\"ShowDetails\">库二</h1>", page);
         // following the pager's own links, as a browser resolves them from the page's address
-        var root = new Uri("http://127.0.0.1" + Listing);
         foreach (var expected in new[] { new[] { "2", "库三", "库五" }, new[] { "3", "库一", "库三" } })
         {
             string link = System.Text.RegularExpressions.Regex.Match(page, "<a href='([^']+)'>" + expected[0] + "</a>").Groups[1].Value;
-            page = client.Get(new Uri(root, link).PathAndQuery);
+            page = client.Get(new Uri(ListingAddress, link).PathAndQuery);
             Assert.Contains("<span class='s'>" + expected[0] + "<", page);
             Assert.Contains("target='news'>" + expected[1] + "</a>", page);
             Assert.DoesNotContain("target='news'>" + expected[2] + "</a>", page);
@@ -101,7 +102,7 @@ public class LibraryTests
         Assert.Contains("<p id=\"GetClientIP\">127.0.0.1</p>", page);
         // the file browser's thumbnails and delete paths name the real files
         string thumbnail = System.Text.RegularExpressions.Regex.Match(page, "<img src='([^']*listing.gif)' width='100'").Groups[1].Value;
-        Assert.Equal(gif, client.GetBytes(new Uri(new Uri("http://127.0.0.1" + Listing), thumbnail).PathAndQuery));
+        Assert.Equal(gif, client.GetBytes(new Uri(ListingAddress, thumbnail).PathAndQuery));
         Assert.Contains(".gitkeep<a href='javascript:void(0)'   onclick=\"del('" + System.IO.Path.Combine(site.SiteRoot, "upload", ".gitkeep") + "')\">", page);
     }
 

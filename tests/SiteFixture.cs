@@ -136,7 +136,7 @@ public sealed class Client
         }
         for (int i = 0; i + 1 < fields.Length; i += 2) form.Add(new StringContent(fields[i + 1]), Name(fields[i]));
         if (fileName != "") form.Add(new ByteArrayContent(content), Name(fileId), fileName);
-        return Html = http.PostAsync(baseUrl + path, form).Result.Content.ReadAsStringAsync().Result;
+        return Html = Text(http.PostAsync(baseUrl + path, form).Result);
     }
 
     string Text(HttpResponseMessage response)
