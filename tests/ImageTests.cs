@@ -78,6 +78,6 @@ public class ImageTests
     [Fact]
     public void VisitorsAreRefused()
     {
-        Assert.StartsWith("<script>window.open ('../quavirexAdmin/login.aspx','_top')", new Client(site).Get(Page));
+        Assert.StartsWith("<script>window.open ('../quavirexAdmin/login.aspx','_top')</script>", new Client(site).Get(Page));
     }
 }

@@ -24,7 +24,7 @@ namespace ImgManagement
         {
             if (Session["PID"] == null)
             {
-                Response.Write("<script>window.open ('../quavirexAdmin/login.aspx','_top')</script");
+                Response.Write("<script>window.open ('../quavirexAdmin/login.aspx','_top')</script>");
                 // Response.End stops the page here; without it the list would still be bound and
                 // sent to a visitor who is not logged in.
                 Response.End();

@@ -17,7 +17,7 @@ namespace bratalin.quavirexAdmin
         {
             if (Session["PID"] == null || Session["type"] == null)
             {
-                Response.Write("<script>window.open ('login.aspx','_top')</script");
+                Response.Write("<script>window.open ('login.aspx','_top')</script>");
                 Response.End();
             }
             if (!IsPostBack)
@@ -31,7 +31,7 @@ namespace bratalin.quavirexAdmin
                 }
                 catch
                 {
-                    Response.Write("<script>window.open ('login.aspx','_top')</script");
+                    Response.Write("<script>window.open ('login.aspx','_top')</script>");
                 }
             }
         }

@@ -18,7 +18,7 @@ namespace bratalin.quavirexAdmin
         {
             if (Session["PID"] == null)
             {
-                Response.Write("<script>window.open ('login.aspx','_top')</script");
+                Response.Write("<script>window.open ('login.aspx','_top')</script>");
                 Response.End();
             }
             Btnselect.Attributes.Add("OnClick", "OpenNewWindow('txtimg','../ImgManagement/ImageShow.aspx')");

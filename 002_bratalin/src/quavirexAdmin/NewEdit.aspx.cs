@@ -23,7 +23,7 @@ namespace bratalin.quavirexAdmin
         {
             if (Session["PID"] == null)
             {
-                Response.Write("<script>window.open ('login.aspx','_top')</script");
+                Response.Write("<script>window.open ('login.aspx','_top')</script>");
                 Response.End();
             }
             if (!IsPostBack)

@@ -19,7 +19,7 @@ namespace bratalin.quavirexAdmin
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Session["PID"] == null)
-            { Response.Write("<script>window.open ('login.aspx','_top')</script"); Response.End(); }
+            { Response.Write("<script>window.open ('login.aspx','_top')</script>"); Response.End(); }
             if (!IsPostBack)
             {
                 Gridbind();

@@ -20,7 +20,7 @@ namespace bratalin.quavirexAdmin
             // Pages without a PID in the session send the visitor to the login page.
             if (Session["PID"] == null)
             {
-                Response.Write("<script>window.open ('login.aspx','_top')</script");
+                Response.Write("<script>window.open ('login.aspx','_top')</script>");
                 // Ending the response stops any further output for visitors who are not logged in.
                 Response.End();
             }
