@@ -49,6 +49,39 @@ namespace Funtion
         }
 
         /// <summary>
+        /// 管理员密码的存储形式: 随机16字节盐的 PBKDF2 (HMAC-SHA256, 10000次), 盐与哈希各为24位Base64, 共48位
+        /// </summary>
+        public static string HashPassword(string pwd)
+        {
+            byte[] salt = new byte[16];
+            using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
+            {
+                rng.GetBytes(salt);
+            }
+            return Convert.ToBase64String(salt) + Pbkdf2(pwd, salt);
+        }
+
+        /// <summary>
+        /// 密码与存储的形式是否相符; 16位的是以前存的 GetAspMd5(pwd, 16)
+        /// </summary>
+        public static bool CheckPassword(string pwd, string stored)
+        {
+            if (stored.Length == 16)
+            {
+                return stored == GetAspMd5(pwd, 16);
+            }
+            return stored.Length == 48 && stored.Substring(24) == Pbkdf2(pwd, Convert.FromBase64String(stored.Substring(0, 24)));
+        }
+
+        private static string Pbkdf2(string pwd, byte[] salt)
+        {
+            using (Rfc2898DeriveBytes kdf = new Rfc2898DeriveBytes(pwd, salt, 10000, HashAlgorithmName.SHA256))
+            {
+                return Convert.ToBase64String(kdf.GetBytes(16));
+            }
+        }
+
+        /// <summary>
         /// DES加密, 8位密钥, 返回Base64
         /// </summary>
         public string EncryptDES(string str, string key)

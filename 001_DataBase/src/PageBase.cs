@@ -20,7 +20,7 @@ namespace DataBase
 
         protected bool login(string PID, string Pwd, string yzm)
         {
-            if (Convert.ToInt32(Fun.ExecuteScalarsql("select COUNT(*) from adminin where del=0 and name='" + Fun.SafetyTest(PID) + "' and pwd='" + Funtion.Funtion.GetAspMd5(Fun.SafetyTest(Pwd), 16) + "'")) > 0)
+            if (Funtion.Funtion.CheckPassword(Pwd, Fun.ExecuteScalarsql("select pwd from adminin where del=0 and name='" + Fun.SafetyTest(PID) + "'")))
             {
                 Session["PID"] = PID;
                 Session["type"] = Fun.ExecuteScalarsql("select typ from adminin where name='" + Fun.SafetyTest(PID) + "'");
@@ -214,7 +214,7 @@ namespace DataBase
         /// </summary>
         protected void InsertAdmin(string name, string typ, string pwd)
         {
-            if (Fun.insert("insert into adminin(name,typ,pwd) values('" + Fun.SafetyTest(name) + "','" + Fun.SafetyTest(typ) + "','" + Funtion.Funtion.GetAspMd5(pwd, 16) + "')"))
+            if (Fun.insert("insert into adminin(name,typ,pwd) values('" + Fun.SafetyTest(name) + "','" + Fun.SafetyTest(typ) + "','" + Funtion.Funtion.HashPassword(pwd) + "')"))
             {
                 Fun.AlertAndRedirect(this.Page, "添加成功！", "Adminin.aspx");
             }
@@ -228,7 +228,7 @@ namespace DataBase
         /// </summary>
         protected void EditAdmin(string pwd, string typ, string id)
         {
-            if (Fun.update("update adminin set pwd='" + Funtion.Funtion.GetAspMd5(pwd, 16) + "',typ='" + Fun.SafetyTest(typ) + "' where id='" + Fun.SafetyTest(id) + "'"))
+            if (Fun.update("update adminin set pwd='" + Funtion.Funtion.HashPassword(pwd) + "',typ='" + Fun.SafetyTest(typ) + "' where id='" + Fun.SafetyTest(id) + "'"))
             {
                 Fun.AlertAndRedirect(this.Page, "修改成功！", "Adminin.aspx");
             }
@@ -239,7 +239,7 @@ namespace DataBase
         }
         protected void EditAdmin(string pwd, string name)
         {
-            if (Fun.update("update adminin set pwd='" + Funtion.Funtion.GetAspMd5(pwd, 16) + "' where name='" + Fun.SafetyTest(name) + "'"))
+            if (Fun.update("update adminin set pwd='" + Funtion.Funtion.HashPassword(pwd) + "' where name='" + Fun.SafetyTest(name) + "'"))
             {
                 Fun.AlertAndRedirect(this.Page, "密码修改成功！", "right.aspx");
             }

@@ -120,5 +120,5 @@ create table BrandManagement (id int identity(1,1) primary key, title nvarchar(2
 create table About (id int identity(1,1) primary key, type nvarchar(50), contents ntext);
 create table keyword (id int identity(1,1) primary key, webpage nvarchar(100), title nvarchar(200), keywords nvarchar(500), description nvarchar(500));
 create table userlist (id int identity(1,1) primary key, member_id nvarchar(20));
--- the first system administrator: admin / admin (pwd is Funtion.GetAspMd5("admin", 16))
-insert into adminin(name, pwd, typ) values('admin', '7a57a5a743894a0e', '系统管理员');
+-- the first system administrator: admin / admin (pwd is Funtion.HashPassword("admin"): salt and PBKDF2 hash)
+insert into adminin(name, pwd, typ) values('admin', '0YiXx6RA6ygMOMcyGk9H4A==9RYiFJGdIX4VnsuSOy8W0w==', '系统管理员');
