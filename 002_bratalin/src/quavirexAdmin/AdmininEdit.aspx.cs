@@ -40,7 +40,11 @@ namespace bratalin.quavirexAdmin
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (TextBox2.Text == "" || TextBox3.Text == "")
+            if (Session["type"].ToString() != "系统管理员")
+            {
+                Fun.AlertAndRedirect(Page, "对不起，你没有该权限!", "Adminin.aspx");
+            }
+            else if (TextBox2.Text == "" || TextBox3.Text == "")
             {
                 Fun.Alert(Page, "新密码不能为空！");
             }
