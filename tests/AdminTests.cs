@@ -39,7 +39,7 @@ public class AdminTests
         var visitor = new Client(site);
         foreach (var page in new[] { "Category.aspx", "right.aspx", "EmailSettings.aspx", "upImg.aspx", "RecycleBin.aspx" })
         {
-            Assert.StartsWith("<script>window.open ('login.aspx','_top')", visitor.Get(Admin + page));
+            Assert.StartsWith("<script>window.open ('login.aspx','_top')</script>", visitor.Get(Admin + page));
         }
         var client = LoggedIn();
         Assert.Contains("src=\"right.aspx\"", client.Get(Admin + "admin_index.html"));
@@ -62,17 +62,28 @@ public class AdminTests
         client.Get(Admin + "AdmininEdit.aspx?id=" + id);
         Assert.Contains("clerk", client.Html);
         Assert.Contains("alert('两次密码不一致！')", client.Post(Admin + "AdmininEdit.aspx?id=" + id, "TextBox2", "a", "TextBox3", "b", "Button1", "确 认"));
-        Assert.Contains("alert('修改成功！')", client.Post(Admin + "AdmininEdit.aspx?id=" + id, "TextBox2", "pw2", "TextBox3", "pw2", "DropDownList1", "普通管理员", "Button1", "确 认"));
+        Assert.Contains("alert('修改成功！')", client.Post(Admin + "AdmininEdit.aspx?id=" + id, "TextBox2", "pw'2", "TextBox3", "pw'2", "DropDownList1", "普通管理员", "Button1", "确 认"));
+        // salted: the same password is stored differently for two administrators, and not as its MD5
+        client.Get(Admin + "AdmininAdd.aspx");
+        client.Post(Admin + "AdmininAdd.aspx", "TextBox2", "twin", "TextBox3", "pw'2", "DropDownList1", "普通管理员", "Button1", "确 认");
+        string stored = (string)site.Scalar("select pwd from adminin where name='clerk'");
+        Assert.NotEqual(stored, (string)site.Scalar("select pwd from adminin where name='twin'"));
+        Assert.NotEqual("7a57a5a743894a0e", (string)site.Scalar("select pwd from adminin where name='admin'"));
 
-        var clerk = LoggedIn("clerk", "pw2");
+        var clerk = LoggedIn("clerk", "pw'2");
         Assert.Contains("alert('对不起，你没有改权限!')", clerk.Get(Admin + "AdmininAdd.aspx"));
+        Assert.Contains("alert('对不起，你没有改权限!')", clerk.Post(Admin + "AdmininAdd.aspx", "TextBox2", "intruder", "TextBox3", "x", "DropDownList1", "系统管理员", "Button1", "确 认"));
+        Assert.Equal(0, (int)site.Scalar("select count(*) from adminin where name='intruder'"));
+        clerk.Get(Admin + "AdmininEdit.aspx?id=" + id);
+        clerk.Post(Admin + "AdmininEdit.aspx?id=" + id, "TextBox2", "taken", "TextBox3", "taken", "DropDownList1", "系统管理员", "Button1", "确 认");
+        Assert.Equal(stored, (string)site.Scalar("select pwd from adminin where name='clerk'"));
         clerk.Get(Admin + "Adminin.aspx");
         Assert.Contains("alert('对不起，你没有该权限！')", clerk.Click(Admin + "Adminin.aspx", "lbdel", "", clerk.NameInRow("CheckBox1", ">clerk<"), "on"));
 
         Delete(client, "Adminin.aspx", ">clerk<");
         Assert.DoesNotContain(">clerk<", client.Html);
         Assert.Contains(">clerk<", client.Get(Admin + "RecycleBin.aspx"));
-        Assert.Contains("用户名或密码错误", new Client(site).LogIn("clerk", "pw2"));
+        Assert.Contains("用户名或密码错误", new Client(site).LogIn("clerk", "pw'2"));
     }
 
     [Fact]
