@@ -217,7 +217,7 @@ namespace DataBase
         protected String TemplistType()
         {
             StrBuidTemp.Remove(0, StrBuidTemp.Length);
-            if (Tem.Temp_list_page.IndexOf("{Temp_about}") > 0)
+            if (Tem.Temp_list_page_type.IndexOf("{Temp_about}") > 0)
             {
                 Tem.Id = MenuRequstID();
                 StrBuidTemp.Append(Tem.Temp_list_page_type);
@@ -260,7 +260,7 @@ namespace DataBase
         protected String TemplistOther()
         {
             StrBuidTemp.Remove(0, StrBuidTemp.Length);
-            if (Tem.Temp_list_page.IndexOf("{Temp_about}") > 0)
+            if (Tem.Temp_list_page_other.IndexOf("{Temp_about}") > 0)
             {
                 Tem.Id = MenuRequstID();
                 StrBuidTemp.Append(Tem.Temp_list_page_other);
