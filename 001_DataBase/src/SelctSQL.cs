@@ -154,6 +154,12 @@ namespace DataBase
             {
                 id = value;
                 Dt = GetText(id.ToString());
+                if (Dt.Rows.Count == 0)
+                {
+                    HttpContext.Current.Response.Clear();
+                    HttpContext.Current.Response.StatusCode = 404;
+                    HttpContext.Current.Response.End();
+                }
                 c_id =Convert.ToInt32(Dt.Rows[0]["c_id"]);
                 title = Dt.Rows[0]["title"].ToString();
                 type = Dt.Rows[0]["type"].ToString();
@@ -339,6 +345,12 @@ namespace DataBase
                 if (id != -1)
                 {
                     Dt = GetCla(id.ToString());
+                    if (Dt.Rows.Count == 0)
+                    {
+                        HttpContext.Current.Response.Clear();
+                        HttpContext.Current.Response.StatusCode = 404;
+                        HttpContext.Current.Response.End();
+                    }
                     name = Dt.Rows[0]["name"].ToString();//类别名称  
                     title = Dt.Rows[0]["title"].ToString();//titl自定义
                     introduction = Dt.Rows[0]["Introduction"].ToString();//类别介绍 
