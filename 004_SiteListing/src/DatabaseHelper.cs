@@ -150,6 +150,7 @@ public class DatabaseHelper
 		}
 		catch
 		{
+			close();
 			return null;
 		}
 	}

@@ -486,7 +486,7 @@ namespace SiteListing
                     if (page == 1)
                     {
 
-                        newhtml.Append("<span class='no_pre'><img class='jt' src='images/img/button_pre_1.png'/></span><span class='s'>1</span>");
+                        newhtml.Append("<span class='no_pre'><img class='jt' src='/images/img/button_pre_1.png'/></span><span class='s'>1</span>");
                     }
                     else
                     {
@@ -837,12 +837,12 @@ namespace SiteListing
             {
                 if (fileInfo[j].Name.Substring(fileInfo[j].Name.LastIndexOf(".") + 1) == "jpg" || fileInfo[j].Name.Substring(fileInfo[j].Name.LastIndexOf(".") + 1) == "gif")
                 {
-                    sonButton = sonButton + "<img src='" + HttpUtility.HtmlEncode(dirPath + "/" + fileInfo[j].Name) + "' width='100' height='100' />删除<br />";
+                    sonButton = sonButton + "<img src='" + HttpUtility.HtmlEncode("/" + dirPath + "/" + fileInfo[j].Name) + "' width='100' height='100' />删除<br />";
 
                 }
                 else
                 {
-                    sonButton = sonButton + HttpUtility.HtmlEncode(fileInfo[j].Name) + "<a href='javascript:void(0)'   onclick=\"del('" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(Server.MapPath(dirPath + "/" + fileInfo[j].Name))) + "')\">删除</a><br />";
+                    sonButton = sonButton + HttpUtility.HtmlEncode(fileInfo[j].Name) + "<a href='javascript:void(0)'   onclick=\"del('" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(Server.MapPath("/" + dirPath + "/" + fileInfo[j].Name))) + "')\">删除</a><br />";
                 }
             }
             return sonButton;
