@@ -23,7 +23,7 @@ public class ShareTests
         Assert.Contains("alert('分享成功，感谢您的分享！');window.location='/'", page);
         Assert.Equal("127.0.0.1", site.Scalar("select ShIp from Share where title='我的投稿'"));
         visitor.Get(Page);
-        Assert.Contains("alert('该文章已经分享过,你可以分享其他文章！')", visitor.Post(Page, "TextBox1", "我的投稿", "WebEditor1", "别的正文", "Button1", "提交"));
+        Assert.Contains("alert('该文章已经分享过,你可以分享其他文章！')", visitor.Post(Page, "TextBox1", "我的投稿", "DropDownList1", "其他文章", "WebEditor1", "别的正文", "Button1", "提交"));
 
         string id = site.Scalar("select id from Share where title='我的投稿'").ToString();
         visitor.Get(Page + "?id=" + id);

@@ -47,7 +47,11 @@ namespace bratalin.tougao
         {
             if (TextBox1.Text.Trim() != "" && WebEditor1.Text != "")
             {
-                if (ShareBool(TextBox1.Text, WebEditor1.Text))
+                if (DropDownList1.SelectedIndex == 0)
+                {
+                    Fun.Alert(Page, "请选择文章类型，谢谢");
+                }
+                else if (ShareBool(TextBox1.Text, WebEditor1.Text))
                 {
                     ShareInsert(TextBox1.Text, DropDownList1.SelectedItem.Text, WebEditor1.Text);
                 }
